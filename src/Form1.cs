@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -134,6 +135,7 @@ namespace WmsGmfReader
             }
             brGmf.Close();
             fsGmf.Close();
+            retSet.Tables.Add(dt);
 
             // The grid binding happens here as a side effect of loading.
             dataGridView1.DataSource = dt;
@@ -203,7 +205,8 @@ namespace WmsGmfReader
             int iLange = 0;
             int idx = 0;
 
-            if (dt == null || dataGridView1.SelectedRows.Count == 0)
+            // The grid's empty row for new entries has no KartenNr yet.
+            if (dt == null || dataGridView1.SelectedRows.Count == 0 || !(dataGridView1.SelectedRows[0].Cells[0].Value is int))
                 return;
 
             // Column 0 is KartenNr, an Int32, so this unboxing cast depends on that column type.
@@ -234,7 +237,8 @@ namespace WmsGmfReader
             // Written to the working directory and overwritten on every tab entry.
             img.Save("hugo.png", ImageFormat.Png);
 
-            pictureBox1.Image = img;
+            // A copy, since img needs strmIMG, which is closed below.
+            pictureBox1.Image = new Bitmap(img);
             strmIMG.Close();
             br.Close();
             fs.Close();
@@ -424,8 +428,8 @@ namespace WmsGmfReader
         }
 
         /// <summary>
-        /// Any parse failure returns null with empty warnings. The comma warning is only added when
-        /// parsing succeeds.
+        /// Any parse failure returns null with one error entry and empty warnings. The comma warning
+        /// is only added when parsing succeeds.
         /// </summary>
         public static TrackSet Decode(Stream stream, out List<string> errors, out List<string> warnings)
         {
@@ -523,8 +527,9 @@ namespace WmsGmfReader
                     }
                 }
             }
-            catch
+            catch (Exception e)
             {
+                errors.Add(string.Format("ERROR: {0}", e.Message));
                 return null;
             }
 
@@ -568,6 +573,8 @@ namespace WmsGmfReader
                 return;
 
             var dt = new DataTable("Track");
+            // The gpx item's values are XML strings, written with a point whatever the culture.
+            dt.Locale = CultureInfo.InvariantCulture;
 
             var tt = dtTrack.Columns["time"].GetType();
 
@@ -607,8 +614,8 @@ namespace WmsGmfReader
 
                 dr["dist"] = 12345.2345;
 
-                double dLat = Convert.ToDouble(dtTrack.Rows[i]["lat"]);
-                double dLon = Convert.ToDouble(dtTrack.Rows[i]["lon"]);
+                double dLat = Convert.ToDouble(dtTrack.Rows[i]["lat"], CultureInfo.InvariantCulture);
+                double dLon = Convert.ToDouble(dtTrack.Rows[i]["lon"], CultureInfo.InvariantCulture);
 
                 // Totals are stored before the next leg is added, so row i holds the distance from
                 // point 0 to point i, and row 0 holds 0.
@@ -619,8 +626,8 @@ namespace WmsGmfReader
 
                 if (i < dtTrack.Rows.Count - 1)
                 {
-                    double dLat2 = Convert.ToDouble(dtTrack.Rows[i+1]["lat"]);
-                    double dLon2 = Convert.ToDouble(dtTrack.Rows[i + 1]["lon"]);
+                    double dLat2 = Convert.ToDouble(dtTrack.Rows[i+1]["lat"], CultureInfo.InvariantCulture);
+                    double dLon2 = Convert.ToDouble(dtTrack.Rows[i + 1]["lon"], CultureInfo.InvariantCulture);
 
                     var dDist4 = CalculateDistance(dLat , dLon, dLat2 , dLon2);
                     var dDist5 = GetDistanceBetweenTwoPoints(dLat , dLon, dLat2 , dLon2);
@@ -670,10 +677,10 @@ namespace WmsGmfReader
             }
 
             // For identical or nearly identical points, rounding can push the argument just above
-            // 1, and Math.Acos then returns NaN.
-            double arcCosValue = Math.Acos(
+            // 1, where Math.Acos returns NaN, so it is capped at 1.
+            double arcCosValue = Math.Acos(Math.Min(1.0,
                 Math.Sin(dLatitude2)*Math.Sin(dLatitude1) +
-                Math.Cos(dLatitude2)*Math.Cos(dLatitude1)*Math.Cos(dLonDiff));
+                Math.Cos(dLatitude2)*Math.Cos(dLatitude1)*Math.Cos(dLonDiff)));
             dReturnValue = CONST_EARTH_CIRCUMFERENCE_KM*arcCosValue/Tau;
             return dReturnValue;
 
@@ -688,7 +695,8 @@ namespace WmsGmfReader
         {
             var longitude = longitude1 - longitude2;
             var distance = Math.Sin(ConvertDecimalDegreesToRadians(latitude1)) * Math.Sin(ConvertDecimalDegreesToRadians(latitude2)) + Math.Cos(ConvertDecimalDegreesToRadians(latitude1)) * Math.Cos(ConvertDecimalDegreesToRadians(latitude2)) * Math.Cos(ConvertDecimalDegreesToRadians(longitude));
-            distance = Math.Acos(distance);
+            // Capped at 1: identical points can round just above it, where Math.Acos gives NaN.
+            distance = Math.Acos(Math.Min(1.0, distance));
             distance = ConvertRadiansToDecimalDegrees(distance);
             distance = distance * 60 * 1.1515;
 
@@ -806,7 +814,8 @@ namespace WmsGmfReader
                           C*sinSigma*(cos2SigmaM + C*cosSigma*(-1 + 2*cos2SigmaM*cos2SigmaM)));
             }
 
-            if (iterations == 0) return;
+            // Not converged within 100 passes: the loop's last check leaves iterations at -1.
+            if (iterations < 0) return;
 
             // Step 3
             var uSq = cosSqAlpha * (EquatorialRadius * EquatorialRadius - PolarRadius * PolarRadius) / (PolarRadius * PolarRadius);

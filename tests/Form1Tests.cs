@@ -4,9 +4,11 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -143,9 +145,14 @@ namespace WmsGmfReader.Tests
         }
 
         [Fact]
-        public void MapTabShowsLastMapUpToEndOfFile()
+        public void MapTabShowsLastMapUpToEndOfFileAndSkipsTheNewRow()
         {
             Assert.Equal(new Size(50, 40), ShowMap(1));
+
+            var grid = Field<DataGridView>("dataGridView1");
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[0];
+            Raise("tabPage2_Enter", EventArgs.Empty);
+            Assert.Equal(new Size(50, 40), Field<PictureBox>("pictureBox1").Image.Size);
         }
 
         [Fact]
@@ -170,8 +177,18 @@ namespace WmsGmfReader.Tests
         [Fact]
         public void TrackLengthSumsThreeWaysFromZero()
         {
-            Field<ToolStripMenuItem>("gpxToolStripMenuItem").PerformClick();
-            Raise("tabTrackLength_Enter", EventArgs.Empty);
+            // On a German desktop too, where "48.9412" would otherwise read as 489412.
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Field<ToolStripMenuItem>("gpxToolStripMenuItem").PerformClick();
+                Raise("tabTrackLength_Enter", EventArgs.Empty);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             var dt = (DataTable) Field<DataGridView>("dgvTrackLength").DataSource;
             Assert.Equal(8, dt.Rows.Count);
             foreach (var column in new[] {"dist", "dist2", "dist3"})
@@ -209,6 +226,9 @@ namespace WmsGmfReader.Tests
 
             form.VincentyDist(48.9, 8.8, 48.9, 8.8, out distance, out initialCourse, out finalCourse);
             Assert.Equal(0.0, distance);
+            // Standing still at 48.9101° the two cosine formulas round just above 1.
+            Assert.Equal(0.0, form.CalculateDistance(48.9101, 8.8065, 48.9101, 8.8065));
+            Assert.Equal(0.0, Form1.GetDistanceBetweenTwoPoints(48.9101, 8.8065, 48.9101, 8.8065));
         }
 
         [Fact]
