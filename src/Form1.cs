@@ -78,8 +78,8 @@ namespace WmsGmfReader
             uint uiMapCount = brGmf.ReadUInt32();
             uint uiFilePosition = 0;
             // Replaces the dt field that tabPage2_Enter reads. Columns are filled by position, so
-            // the read order here must match the column order in createGlobusGmfMapTable.
-            dt = createGlobusGmfMapTable();
+            // the read order here must match the column order in createGlopusGmfMapTable.
+            dt = createGlopusGmfMapTable();
 
             for (int i = 0; i < uiMapCount; i++)
             {
@@ -148,7 +148,7 @@ namespace WmsGmfReader
         /// erzeugt eine Tabeele Kartendaten
         /// </summary>
         /// <returns></returns>
-        public DataTable createGlobusGmfMapTable()
+        public DataTable createGlopusGmfMapTable()
         {
             var lMapTable = new DataTable("GlopusGmfMap");
             DataColumn dcColumn;
