@@ -122,7 +122,7 @@ namespace WmsGmfReader
                 // Only four points fit in columns 7 to 22. A fifth point would write into the
                 // DeltaX expression column, which DataRow rejects as read-only. Points that are
                 // not present stay DBNull.
-                for (int uiC = 0; uiC < uiCalCount; uiC++)
+                for (int calIndex = 0; calIndex < uiCalCount; calIndex++)
                 {
                     dr[j++] = brGmf.ReadUInt32();
                     dr[j++] = brGmf.ReadUInt32();
@@ -151,33 +151,32 @@ namespace WmsGmfReader
         public DataTable createGlopusGmfMapTable()
         {
             var lMapTable = new DataTable("GlopusGmfMap");
-            DataColumn dcColumn;
 
             // Column order is positional; loadGlopusGmf writes by index. KartenNr must stay Int32
             // because tabPage2_Enter unboxes it with (int).
-            dcColumn = lMapTable.Columns.Add("KartenNr", System.Type.GetType("System.Int32"));
-            dcColumn = lMapTable.Columns.Add("NameLen", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("Name", System.Type.GetType("System.String"));
-            dcColumn = lMapTable.Columns.Add("FileOffset", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("with", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("height", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("KalCnt", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("x1", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("y1", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("lon1", System.Type.GetType("System.Double"));
-            dcColumn = lMapTable.Columns.Add("lat1", System.Type.GetType("System.Double"));
-            dcColumn = lMapTable.Columns.Add("x2", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("y2", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("lon2", System.Type.GetType("System.Double"));
-            dcColumn = lMapTable.Columns.Add("lat2", System.Type.GetType("System.Double"));
-            dcColumn = lMapTable.Columns.Add("x3", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("y3", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("lon3", System.Type.GetType("System.Double"));
-            dcColumn = lMapTable.Columns.Add("lat3", System.Type.GetType("System.Double"));
-            dcColumn = lMapTable.Columns.Add("x4", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("y4", System.Type.GetType("System.UInt32"));
-            dcColumn = lMapTable.Columns.Add("lon4", System.Type.GetType("System.Double"));
-            dcColumn = lMapTable.Columns.Add("lat4", System.Type.GetType("System.Double"));
+            lMapTable.Columns.Add("KartenNr", System.Type.GetType("System.Int32"));
+            lMapTable.Columns.Add("NameLen", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("Name", System.Type.GetType("System.String"));
+            lMapTable.Columns.Add("FileOffset", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("with", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("height", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("KalCnt", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("x1", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("y1", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("lon1", System.Type.GetType("System.Double"));
+            lMapTable.Columns.Add("lat1", System.Type.GetType("System.Double"));
+            lMapTable.Columns.Add("x2", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("y2", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("lon2", System.Type.GetType("System.Double"));
+            lMapTable.Columns.Add("lat2", System.Type.GetType("System.Double"));
+            lMapTable.Columns.Add("x3", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("y3", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("lon3", System.Type.GetType("System.Double"));
+            lMapTable.Columns.Add("lat3", System.Type.GetType("System.Double"));
+            lMapTable.Columns.Add("x4", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("y4", System.Type.GetType("System.UInt32"));
+            lMapTable.Columns.Add("lon4", System.Type.GetType("System.Double"));
+            lMapTable.Columns.Add("lat4", System.Type.GetType("System.Double"));
 
             // Degree difference scaled by 10000 and stored as Int32. Example: lon1 8.70, lon2 8.75
             // gives 0.05 * 10000 = 500.
