@@ -571,37 +571,35 @@ namespace WmsGmfReader
             if (dtTrack == null)
                 return;
 
-            var dt = new DataTable("Track");
+            var dtLength = new DataTable("Track");
             // The gpx item's values are XML strings, written with a point whatever the culture.
-            dt.Locale = CultureInfo.InvariantCulture;
+            dtLength.Locale = CultureInfo.InvariantCulture;
 
-            var tt = dtTrack.Columns["time"].GetType();
+            dtLength.Columns.Add("idx", typeof(int));
+            dtLength.Columns.Add("time", typeof(string));
+            dtLength.Columns.Add("lat", typeof(double));
+            dtLength.Columns.Add("lon", typeof(double));
+            dtLength.Columns.Add("ele", typeof(double));
 
-            dt.Columns.Add("idx", typeof(int));
-            dt.Columns.Add("time", typeof(string));
-            dt.Columns.Add("lat", typeof(double));
-            dt.Columns.Add("lon", typeof(double));
-            dt.Columns.Add("ele", typeof(double));
-
-            dt.Columns.Add("dist", typeof(double));     
-            dt.Columns.Add("dist2", typeof(double));
-            dt.Columns.Add("dist3", typeof(double));
+            dtLength.Columns.Add("dist", typeof(double));     
+            dtLength.Columns.Add("dist2", typeof(double));
+            dtLength.Columns.Add("dist3", typeof(double));
 
 
             // Bound before filling; rows appear through the binding as they are added.
-            dgvTrackLength.DataSource = dt;
+            dgvTrackLength.DataSource = dtLength;
 
             double dDist = 0;
             double dDist2 = 0;
             double dDist3 = 0;
             double dVincentyDist;
-            double distance, initialCourse;
+            double initialCourse, finalCourse;
 
 
 
             for (int i = 0; i < dtTrack.Rows.Count; i++)
             {
-                DataRow dr = dt.NewRow();
+                DataRow dr = dtLength.NewRow();
 
                 dr["idx"] = i;
 
@@ -610,8 +608,6 @@ namespace WmsGmfReader
                 dr["lon"] = dtTrack.Rows[i]["lon"];
                 dr["ele"] = dtTrack.Rows[i]["ele"];
 
-
-                dr["dist"] = 12345.2345;
 
                 double dLat = Convert.ToDouble(dtTrack.Rows[i]["lat"], CultureInfo.InvariantCulture);
                 double dLon = Convert.ToDouble(dtTrack.Rows[i]["lon"], CultureInfo.InvariantCulture);
@@ -628,21 +624,19 @@ namespace WmsGmfReader
                     double dLat2 = Convert.ToDouble(dtTrack.Rows[i+1]["lat"], CultureInfo.InvariantCulture);
                     double dLon2 = Convert.ToDouble(dtTrack.Rows[i + 1]["lon"], CultureInfo.InvariantCulture);
 
-                    var dDist4 = CalculateDistance(dLat , dLon, dLat2 , dLon2);
-                    var dDist5 = GetDistanceBetweenTwoPoints(dLat , dLon, dLat2 , dLon2);
+                    var dLegDist = CalculateDistance(dLat , dLon, dLat2 , dLon2);
+                    var dLegDist2 = GetDistanceBetweenTwoPoints(dLat , dLon, dLat2 , dLon2);
 
 
-                    dVincentyDist = 0;
-                    dDist += dDist4;
-                    dDist2 += dDist5;
-                    // Only the first out value is summed. The locals named distance and
-                    // initialCourse receive the initial and final course.
-                    VincentyDist(dLat, dLon, dLat2, dLon2, out dVincentyDist, out distance, out initialCourse);
+                    dDist += dLegDist;
+                    dDist2 += dLegDist2;
+                    // Only the distance is summed; the courses are not used.
+                    VincentyDist(dLat, dLon, dLat2, dLon2, out dVincentyDist, out initialCourse, out finalCourse);
                     // VincentyDist returns meters; dividing by 1000 gives km to match dist and
                     // dist2.
                     dDist3 += dVincentyDist  /1000;  // Terra Vincenty Distance
                 }
-                dt.Rows.Add(dr);
+                dtLength.Rows.Add(dr);
             }
         }
 
