@@ -310,7 +310,6 @@ namespace WmsGmfReader {
 
 		void Form1_MouseWheel(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		    int deltaValue = e.Delta;
 		}
 	}
 }

@@ -393,8 +393,7 @@ namespace WmsGmfReader
             {
                 get
                 {
-                    float lMin = Single.MaxValue;
-                    return lMin;
+                    return Single.MaxValue;
                 }
             }
 
@@ -402,8 +401,7 @@ namespace WmsGmfReader
             {
                 get
                 {
-                    var lMax = Single.MinValue;
-                    return lMax;
+                    return Single.MinValue;
                 }
             }
 
@@ -411,8 +409,7 @@ namespace WmsGmfReader
             {
                 get
                 {
-                    var lMin = Single.MaxValue;
-                    return lMin;
+                    return Single.MaxValue;
                 }
             }
 
@@ -420,8 +417,7 @@ namespace WmsGmfReader
             {
                 get
                 {
-                    var lMax = Single.MinValue;
-                    return lMax;
+                    return Single.MinValue;
                 }
             }
         }
