@@ -730,18 +730,18 @@ namespace WmsGmfReader
         /// <summary>
         /// Vincenty distance and courses between two points on the WGS84 ellipsoid.
         /// </summary>
-        /// <param name="lat1">lat</param>
-        /// <param name="lon1">lon1</param>
-        /// <param name="lat2">lat2</param>
-        /// <param name="lon2">lon2</param>
-        /// <param name="distance">d</param>
-        /// <param name="initialCourse">i</param>
-        /// <param name="finalCourse">f</param>
+        /// <param name="lat1">Latitude of point 1 in degrees.</param>
+        /// <param name="lon1">Longitude of point 1 in degrees.</param>
+        /// <param name="lat2">Latitude of point 2 in degrees.</param>
+        /// <param name="lon2">Longitude of point 2 in degrees.</param>
+        /// <param name="distance">Distance in meters.</param>
+        /// <param name="initialCourse">Course at point 1 in degrees, 0 to 360.</param>
+        /// <param name="finalCourse">Course at point 2 in degrees, 0 to 360.</param>
         public void VincentyDist(double lat1, double lon1, double lat2,
             double lon2, out double distance, out double initialCourse,
             out double finalCourse)
         {
-            // Poor man's output parameters.
+            // They stay NaN if the iteration does not converge.
             distance = Double.NaN;
             initialCourse = Double.NaN;
             finalCourse = Double.NaN;
