@@ -245,11 +245,11 @@ namespace WmsGmfReader
 
         private void gpxToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var testSet = WmsTileLib.WmsGpxReader();
+            var gpxSet = WmsTileLib.WmsGpxReader();
 
-            dgvTrack.DataSource = testSet.Tables["trkpt"];
+            dgvTrack.DataSource = gpxSet.Tables["trkpt"];
             // dtTrack feeds tabTrackLength_Enter. Only this menu item sets it.
-            dtTrack = testSet.Tables["trkpt"];
+            dtTrack = gpxSet.Tables["trkpt"];
         }
 
         #region Little GpsTracker XML codec
@@ -546,11 +546,11 @@ namespace WmsGmfReader
 
             xDs.ReadXml(@"data/Durrmenz_20110202_110736-20110202_171745.gpx");
 
-            var testSet = WmsTileLib.WmsGpxReaderWithSchema();
-            dgTrack.DataSource = testSet;
+            var gpxSet = WmsTileLib.WmsGpxReaderWithSchema();
+            dgTrack.DataSource = gpxSet;
 
             // dtTrack is not set here. The length tab only uses data loaded through the gpx item.
-            dgvTrack.DataSource = testSet.Tables["trkpt"];
+            dgvTrack.DataSource = gpxSet.Tables["trkpt"];
 
             var dataDoc = new XmlDataDocument();
             dataDoc.XmlResolver = null;
